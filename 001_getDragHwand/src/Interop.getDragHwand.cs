@@ -1,0 +1,161 @@
+namespace getDragHwand
+{
+    [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
+    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
+    public sealed class __DragGetWnd_SinkHelper : getDragHwand.__DragGetWnd
+    {
+        public getDragHwand.__DragGetWnd_GetWndOKEventHandler m_GetWndOKDelegate;
+
+        public int m_dwCookie;
+
+        /// <summary>
+        /// The COM source calls this on each drop; without a delegate the call is ignored.
+        /// </summary>
+        public void GetWndOK(int hWnd, int ProcessID)
+        {
+            if (m_GetWndOKDelegate != null)
+            {
+                m_GetWndOKDelegate(hWnd, ProcessID);
+                return;
+            }
+            return;
+        }
+
+        internal __DragGetWnd_SinkHelper()
+        {
+            m_dwCookie = 0;
+            m_GetWndOKDelegate = null;
+        }
+    }
+
+    internal sealed partial class __DragGetWnd_EventProvider : getDragHwand.__DragGetWnd_Event, System.IDisposable
+    {
+        private System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
+
+        private System.Collections.ArrayList m_aEventSinkHelpers;
+
+        private System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
+
+        private void Init()
+        {
+            System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint;
+            connectionPoint = null;
+            System.Guid interfaceId = new System.Guid(new byte[] { (byte)199, (byte)165, (byte)36, (byte)218, (byte)152, (byte)10, (byte)114, (byte)66, (byte)164, (byte)224, (byte)191, (byte)30, (byte)38, (byte)102, (byte)218, (byte)250 });
+            m_ConnectionPointContainer.FindConnectionPoint(ref interfaceId, out connectionPoint);
+            m_ConnectionPoint = connectionPoint;
+            m_aEventSinkHelpers = new System.Collections.ArrayList();
+            return;
+        }
+
+        public void add_GetWndOK(getDragHwand.__DragGetWnd_GetWndOKEventHandler handler)
+        {
+            bool lockTaken = false;
+            try
+            {
+                // Adds and removes lock this object, so the sink list and the connection point
+                // always change together.
+                System.Threading.Monitor.Enter(this, ref lockTaken);
+                // The connection point is looked up on the first add, and again after the last
+                // handler has been removed.
+                if (m_ConnectionPoint == null)
+                {
+                    Init();
+                }
+                getDragHwand.__DragGetWnd_SinkHelper sinkHelper;
+                sinkHelper = new getDragHwand.__DragGetWnd_SinkHelper();
+                int cookie;
+                cookie = 0;
+                // Each handler gets its own sink and cookie. Unadvise needs that cookie later to
+                // detach exactly this sink.
+                m_ConnectionPoint.Advise(((object)sinkHelper), out cookie);
+                sinkHelper.m_dwCookie = cookie;
+                sinkHelper.m_GetWndOKDelegate = handler;
+                m_aEventSinkHelpers.Add(((object)sinkHelper));
+            }
+            finally
+            {
+                if (lockTaken == true)
+                {
+                    System.Threading.Monitor.Exit(this);
+                }
+            }
+            return;
+        }
+
+        public void remove_GetWndOK(getDragHwand.__DragGetWnd_GetWndOKEventHandler handler)
+        {
+            bool lockTaken = false;
+            try
+            {
+                System.Threading.Monitor.Enter(this, ref lockTaken);
+                // The list is null before the first add and after the last removal, so removing
+                // then does nothing.
+                if (m_aEventSinkHelpers != null)
+                {
+                    int count;
+                    count = m_aEventSinkHelpers.Count;
+                    for (int index = 0; index < count; index++)
+                    {
+                        getDragHwand.__DragGetWnd_SinkHelper sinkHelper;
+                        sinkHelper = ((getDragHwand.__DragGetWnd_SinkHelper)(m_aEventSinkHelpers[index]));
+                        // Only the first sink whose delegate equals the handler is removed, so a
+                        // handler added twice must be removed twice. An unknown handler changes
+                        // nothing.
+                        if (sinkHelper.m_GetWndOKDelegate != null && sinkHelper.m_GetWndOKDelegate.Equals(handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt(index);
+                            m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                            // count was read before RemoveAt, so 1 here means the list is now
+                            // empty. The connection point is released and both fields are nulled,
+                            // so the next add_GetWndOK runs Init again.
+                            if (count <= 1)
+                            {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)m_ConnectionPoint));
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                if (lockTaken == true)
+                {
+                    System.Threading.Monitor.Exit(this);
+                }
+            }
+            return;
+        }
+
+        public __DragGetWnd_EventProvider(object connectionPointContainer)
+        {
+            // The cast throws InvalidCastException when the object does not implement
+            // IConnectionPointContainer.
+            m_ConnectionPointContainer = ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(connectionPointContainer));
+            return;
+        }
+
+        public void Dispose()
+        {
+            this.Finalize();
+            System.GC.SuppressFinalize(this);
+            return;
+        }
+    }
+
+    [System.Runtime.InteropServices.ComImport]
+    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden | System.Runtime.InteropServices.TypeLibTypeFlags.FNonExtensible | System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable)]
+    [System.Runtime.InteropServices.InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
+    [System.Runtime.InteropServices.Guid("DA24A5C7-0A98-4272-A4E0-BF1E2666DAFA")]
+    public interface __DragGetWnd
+    {
+        [System.Runtime.InteropServices.DispIdAttribute(1)]
+        [System.Runtime.CompilerServices.MethodImplAttribute((System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall))]
+        void GetWndOK([System.Runtime.InteropServices.InAttribute()] int hWnd, [System.Runtime.InteropServices.InAttribute()] int ProcessID);
+    }
+
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void __DragGetWnd_GetWndOKEventHandler([System.Runtime.InteropServices.InAttribute()] int hWnd, [System.Runtime.InteropServices.InAttribute()] int ProcessID);
+}
