@@ -156,6 +156,24 @@ namespace getDragHwand
         void GetWndOK([System.Runtime.InteropServices.InAttribute()] int hWnd, [System.Runtime.InteropServices.InAttribute()] int ProcessID);
     }
 
+    /// <summary>
+    /// The control's events as .NET events; the attribute names the provider that connects them.
+    /// </summary>
+    [System.Runtime.InteropServices.ComEventInterface(typeof(getDragHwand.__DragGetWnd), typeof(getDragHwand.__DragGetWnd_EventProvider))]
+    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public interface __DragGetWnd_Event
+    {
+        event getDragHwand.__DragGetWnd_GetWndOKEventHandler GetWndOK;
+    }
+
+    /// <summary>
+    /// The control's own interface. None of its members is called, so it declares none.
+    /// </summary>
+    public interface _DragGetWnd
+    {
+    }
+
     [System.Runtime.InteropServices.ComVisible(false)]
     public delegate void __DragGetWnd_GetWndOKEventHandler([System.Runtime.InteropServices.InAttribute()] int hWnd, [System.Runtime.InteropServices.InAttribute()] int ProcessID);
 }
