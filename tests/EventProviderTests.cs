@@ -18,35 +18,35 @@ public class EventProviderTests
     {
         var control = new Stubs.DragGetWndStub();
         var events = ProviderFor(control);
-        var a = new List<int>();
-        var b = new List<int>();
-        __DragGetWnd_GetWndOKEventHandler handlerA = (hWnd, processID) => a.Add(hWnd + processID);
-        __DragGetWnd_GetWndOKEventHandler handlerB = (hWnd, processID) => b.Add(hWnd + processID);
+        var a = new List<string>();
+        var b = new List<string>();
+        __DragGetWnd_GetWndOKEventHandler handlerA = (hWnd, processID) => a.Add(hWnd + "/" + processID);
+        __DragGetWnd_GetWndOKEventHandler handlerB = (hWnd, processID) => b.Add(hWnd + "/" + processID);
 
         events.GetWndOK += handlerA;
         events.GetWndOK += handlerB;
         control.Drop(100, 1);
-        Assert.Equal(new[] { 101 }, a);
-        Assert.Equal(new[] { 101 }, b);
+        Assert.Equal(new[] { "100/1" }, a);
+        Assert.Equal(new[] { "100/1" }, b);
 
         events.GetWndOK -= handlerA;
         control.Drop(200, 2);
-        Assert.Equal(new[] { 101 }, a);
-        Assert.Equal(new[] { 101, 202 }, b);
+        Assert.Equal(new[] { "100/1" }, a);
+        Assert.Equal(new[] { "100/1", "200/2" }, b);
 
         // Added twice, removed once: one sink of handlerB is still advised.
         events.GetWndOK += handlerB;
         events.GetWndOK -= handlerB;
         control.Drop(300, 3);
-        Assert.Equal(new[] { 101, 202, 303 }, b);
+        Assert.Equal(new[] { "100/1", "200/2", "300/3" }, b);
 
         events.GetWndOK -= (hWnd, processID) => { };
         control.Drop(400, 4);
-        Assert.Equal(new[] { 101, 202, 303, 404 }, b);
+        Assert.Equal(new[] { "100/1", "200/2", "300/3", "400/4" }, b);
 
         ((IDisposable)events).Dispose();
         control.Drop(500, 5);
-        Assert.Equal(new[] { 101, 202, 303, 404 }, b);
+        Assert.Equal(new[] { "100/1", "200/2", "300/3", "400/4" }, b);
     }
 
     [Fact]
