@@ -40,7 +40,7 @@ namespace getDragHwand
         {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint;
             connectionPoint = null;
-            System.Guid interfaceId = new System.Guid(new byte[] { (byte)199, (byte)165, (byte)36, (byte)218, (byte)152, (byte)10, (byte)114, (byte)66, (byte)164, (byte)224, (byte)191, (byte)30, (byte)38, (byte)102, (byte)218, (byte)250 });
+            System.Guid interfaceId = typeof(getDragHwand.__DragGetWnd).GUID;
             m_ConnectionPointContainer.FindConnectionPoint(ref interfaceId, out connectionPoint);
             m_ConnectionPoint = connectionPoint;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
