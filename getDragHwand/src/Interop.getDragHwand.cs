@@ -38,11 +38,8 @@ namespace getDragHwand
 
         private void Init()
         {
-            System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint;
-            connectionPoint = null;
             System.Guid interfaceId = typeof(getDragHwand.__DragGetWnd).GUID;
-            m_ConnectionPointContainer.FindConnectionPoint(ref interfaceId, out connectionPoint);
-            m_ConnectionPoint = connectionPoint;
+            m_ConnectionPointContainer.FindConnectionPoint(ref interfaceId, out m_ConnectionPoint);
             m_aEventSinkHelpers = new System.Collections.ArrayList();
             return;
         }
@@ -63,14 +60,11 @@ namespace getDragHwand
                 }
                 getDragHwand.__DragGetWnd_SinkHelper sinkHelper;
                 sinkHelper = new getDragHwand.__DragGetWnd_SinkHelper();
-                int cookie;
-                cookie = 0;
                 // Each handler gets its own sink and cookie. Unadvise needs that cookie later to
                 // detach exactly this sink.
-                m_ConnectionPoint.Advise(((object)sinkHelper), out cookie);
-                sinkHelper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 sinkHelper.m_GetWndOKDelegate = handler;
-                m_aEventSinkHelpers.Add(((object)sinkHelper));
+                m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally
             {
@@ -110,7 +104,7 @@ namespace getDragHwand
                             // so the next add_GetWndOK runs Init again.
                             if (count <= 1)
                             {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)m_ConnectionPoint));
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }

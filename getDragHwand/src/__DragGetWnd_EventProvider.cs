@@ -30,7 +30,7 @@ namespace getDragHwand
                         sinkHelper = ((getDragHwand.__DragGetWnd_SinkHelper)(m_aEventSinkHelpers[index]));
                         m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                     }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(((object)m_ConnectionPoint));
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                 }
             }
             catch (System.Exception)
