@@ -16,9 +16,7 @@ namespace getDragHwand
             if (m_GetWndOKDelegate != null)
             {
                 m_GetWndOKDelegate(hWnd, ProcessID);
-                return;
             }
-            return;
         }
 
         internal __DragGetWnd_SinkHelper()
@@ -41,7 +39,6 @@ namespace getDragHwand
             System.Guid interfaceId = typeof(getDragHwand.__DragGetWnd).GUID;
             m_ConnectionPointContainer.FindConnectionPoint(ref interfaceId, out m_ConnectionPoint);
             m_aEventSinkHelpers = new System.Collections.ArrayList();
-            return;
         }
 
         public void add_GetWndOK(getDragHwand.__DragGetWnd_GetWndOKEventHandler handler)
@@ -68,12 +65,11 @@ namespace getDragHwand
             }
             finally
             {
-                if (lockTaken == true)
+                if (lockTaken)
                 {
                     System.Threading.Monitor.Exit(this);
                 }
             }
-            return;
         }
 
         public void remove_GetWndOK(getDragHwand.__DragGetWnd_GetWndOKEventHandler handler)
@@ -115,12 +111,11 @@ namespace getDragHwand
             }
             finally
             {
-                if (lockTaken == true)
+                if (lockTaken)
                 {
                     System.Threading.Monitor.Exit(this);
                 }
             }
-            return;
         }
 
         public __DragGetWnd_EventProvider(object connectionPointContainer)
@@ -128,14 +123,12 @@ namespace getDragHwand
             // The cast throws InvalidCastException when the object does not implement
             // IConnectionPointContainer.
             m_ConnectionPointContainer = ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(connectionPointContainer));
-            return;
         }
 
         public void Dispose()
         {
             this.Finalize();
             System.GC.SuppressFinalize(this);
-            return;
         }
     }
 

@@ -38,12 +38,11 @@ namespace getDragHwand
             }
             finally
             {
-                if (lockTaken == true)
+                if (lockTaken)
                 {
                     System.Threading.Monitor.Exit(this);
                 }
             }
-            return;
         }
     }
 }
