@@ -1,7 +1,5 @@
 namespace AxgetDragHwand
 {
-
-
     /// <summary>
     /// Hosts the drag-to-pick-a-window ActiveX control; the CLSID here must match the one passed to
     /// the base constructor.
@@ -58,7 +56,7 @@ namespace AxgetDragHwand
         {
             try
             {
-                this.ocx = ((getDragHwand._DragGetWnd)(this.GetOcx()));
+                this.ocx = (getDragHwand._DragGetWnd)this.GetOcx();
             }
             catch (System.Exception ex)
             {
@@ -69,7 +67,7 @@ namespace AxgetDragHwand
         internal void RaiseOnGetWndOK(object sender, __DragGetWnd_GetWndOKEvent e)
         {
             // Skips raising when no handler is subscribed, since invoking a null event throws.
-            if ((this.GetWndOK != null))
+            if (this.GetWndOK != null)
             {
                 this.GetWndOK(sender, e);
             }
